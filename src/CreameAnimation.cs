@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class CreameAnimation : MonoBehaviour 
+{
+	public CreameAnimation(){
+	}
+	/// <summary>
+	/// Static, so one flag drives every instance: the first to reach full size clears it and all
+	/// others stop growing.
+	/// </summary>
+	public static bool Scaleme=true;
+	void LateUpdate () 
+	{
+		if(Scaleme)
+		{
+			// Grows 10 units per second toward (1,1,1), so from zero it takes about 0.1 seconds.
+			transform.localScale = Vector3.MoveTowards (transform.localScale, Vector3.one, Time.deltaTime * 10f);
+
+			if(transform.localScale == Vector3.one)
+
+			{
+				Scaleme=false;
+			}
+		}
+
+	
+	}
+}
