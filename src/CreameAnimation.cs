@@ -5,10 +5,9 @@ public class CreameAnimation : MonoBehaviour
 	public CreameAnimation(){
 	}
 	/// <summary>
-	/// Static, so one flag drives every instance: the first to reach full size clears it and all
-	/// others stop growing.
+	/// Each cream keeps its own flag, cleared once it reaches full size.
 	/// </summary>
-	public static bool Scaleme=true;
+	public bool Scaleme=true;
 	void LateUpdate () 
 	{
 		if(Scaleme)
