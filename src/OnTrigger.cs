@@ -115,6 +115,7 @@ public class OnTrigger : MonoBehaviour
 				}
 				
 				GameObject.Find ("SoundManager").GetComponent<Soundmanager> ().PlayCreamSound ();
+				other.enabled=false;
 				AllTaskCompleted++;
 				desobj=true;
 				// Storing the new spot replaces the old one, so only one spot fades at a time.
@@ -143,7 +144,7 @@ public class OnTrigger : MonoBehaviour
 
 				desobj=true;
 				obj=other.gameObject;
-				
+				other.enabled=false;
 				AllTaskCompleted++;
 				GameObject.Find ("SoundManager").GetComponent<Soundmanager> ().PlayCreamSound ();
 			}

@@ -84,7 +84,7 @@ public class GameTests
 	[Fact]
 	public void CreamTubesTreatFungus()
 	{
-		Play("drag orange-tube -3 3", "wait 0.2", "drag blue-tube -1.5 3", "wait 0.2");
+		Play("drag orange-tube -3 3", "drag orange-tube 0 3", "drag orange-tube -3 3", "wait 0.2", "drag blue-tube -1.5 3", "drag blue-tube 0 3", "drag blue-tube -1.5 3", "wait 0.2");
 		foreach (string spot in new[] { "fungus b", "allergy" })
 			Assert.Equal(Vector3.one, Find(spot).transform.GetChild(0).localScale);
 		Assert.Equal(2, Printed("sound cream"));
