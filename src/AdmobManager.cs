@@ -15,7 +15,7 @@ public class AdmobManager : MonoBehaviour
 		}
 		// Start assumes an object tagged "AdmobAd" carrying AdmobAdCustom exists in the scene;
 		// without it this throws and every later call here fails too.
-		admobAd = (AdmobAdCustom)admobAdGO.GetComponent (typeof(AdmobAdCustom));
+		admobAd = admobAdGO.GetComponent<AdmobAdCustom> ();
 
 		// An interstitial is requested at startup so ShowInterstitial has one loaded to show.
 		admobAd.RequestInterstitial ();

@@ -46,7 +46,6 @@ namespace UnityEngine
 			return component;
 		}
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-		public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
 		public void SendMessage(string methodName, object value)
 		{
 			if (activeInHierarchy)
