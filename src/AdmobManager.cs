@@ -42,28 +42,20 @@ public class AdmobManager : MonoBehaviour
 	}
 
 	public void Game1(){
-		string gamelink = "game1";
-		
-		admobAd.GotoGame (gamelink);
+		admobAd.GotoGame ("game1");
 	}
 	
 	
 	public void Game3(){
-		string gamelink = "game3";
-		
-		admobAd.GotoGame (gamelink);
+		admobAd.GotoGame ("game3");
 	}
 	
 	public void Game4(){
-		string gamelink = "game4";
-		
-		admobAd.GotoGame (gamelink);
+		admobAd.GotoGame ("game4");
 	}
 
 	public void Game2(){
-		string gamelink = "game2";
-		
-		admobAd.GotoGame (gamelink);
+		admobAd.GotoGame ("game2");
 	}
 
 }
