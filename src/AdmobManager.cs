@@ -5,8 +5,6 @@ public class AdmobManager : MonoBehaviour
 	private GameObject admobAdGO;
 	private AdmobAdCustom admobAd;
 
-	public AdmobManager(){
-	}
 	private void Start ()
 	{
 		if (admobAdGO == null)

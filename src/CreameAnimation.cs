@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class CreameAnimation : MonoBehaviour 
 {
-	public CreameAnimation(){
-	}
 	/// <summary>
 	/// Each cream keeps its own flag, cleared once it reaches full size.
 	/// </summary>

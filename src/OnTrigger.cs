@@ -8,9 +8,6 @@ public class OnTrigger : MonoBehaviour
 	/// Static counter shared by every tool; each finished task adds one and nothing here resets it.
 	/// </summary>
 	public static int AllTaskCompleted=0;
-	public OnTrigger(){
-		
-	}
 	public Sprite PluckerSprite;
 	public GameObject[] ParticlesObj;
 	bool injectionPicked = false;
